@@ -1,0 +1,124 @@
+using System;
+using System.Configuration;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using CrystalDecisions.Shared;
+using CrystalDecisions.CrystalReports.Engine;
+using Microsoft.VisualBasic;
+using Microsoft.Web.Administration;
+using System.Web.SessionState;
+
+public partial class viewBrowseReport : System.Web.UI.Page, IRequiresSessionState
+{
+
+        /// <summary>
+        /// Returns a physical path only; no existence check is made on the fallback path, so a
+        /// missing shared layout surfaces later when the report is loaded.
+        /// </summary>
+        public static string ReportCall(string strReportName, int intGUID)
+        {
+            string functionReturnValue = null;
+            System.Web.HttpServerUtility Obj = System.Web.HttpContext.Current.Server;
+            string finalPath = null;
+            string rootPath = null;
+
+            // Prefers the per-client layout under Reports\<intGUID>\; when that file is absent the
+            // shared Reports folder is used, whether or not the report exists there.
+            rootPath = Obj.MapPath(Conversion.Int(102) + "\\Reports\\" + Conversion.Int(intGUID) + "\\" + strReportName);
+            if (System.IO.File.Exists(rootPath))
+            {
+                finalPath = Obj.MapPath(Conversion.Int(102) + "\\Reports\\" + Conversion.Int(intGUID) + "\\" + strReportName);
+            }
+            else
+            {
+                finalPath = Obj.MapPath(Conversion.Int(102) + "\\Reports\\" + strReportName);
+            }
+            functionReturnValue = finalPath;
+            return functionReturnValue;
+        }
+
+
+        private void viewBrowseReport_Init(object sender, System.EventArgs e)
+        {
+            // Stored before the try so the query string survives into ViewState even when loading
+            // fails.
+            ViewState["Querystring"] = Request.QueryString;
+            lblMessage.Visible = false;
+            try
+            {
+                if (!IsPostBack)
+                {
+                    DisplayReport();
+                }
+                else if (!Information.IsNothing(Session["AccountReportDocument"]))
+                {
+                    CrystalDecisions.CrystalReports.Engine.ReportDocument SRC = (CrystalDecisions.CrystalReports.Engine.ReportDocument)Session["AccountReportDocument"];
+                    ShowReport(SRC);
+                }
+                else
+                {
+                    DisplayReport();
+                }
+            }
+            catch (Exception excp)
+            {
+                Logger Obj = new Logger();
+                Obj.WriteToFile("Report Exception : " + excp.ToString());
+                // Matching is on message text, so a reworded engine message falls through to the
+                // generic branch and shows the raw message.
+                if (excp.Message.ToString().Trim().Contains("Load report"))
+                {
+                    lblMessage.Text = "Please wait...";
+                    lblMessage.Visible = true;
+                    AppPool RecycleObj = new AppPool();
+                    // Only this branch restarts the pool; the returned message is discarded and
+                    // the user sees just a wait notice.
+                    string sMsg = RecycleObj.Recycle();
+                }
+                else if (excp.Message.ToString().Trim().Contains("Invalid index. (Exception from HRESULT:"))
+                {
+                    lblMessage.Text = "Incorrect/Unsupported Report Format Found.";
+                    lblMessage.Visible = true;
+                }
+                else
+                {
+                    lblMessage.Text = excp.Message;
+                    lblMessage.Visible = true;
+                }
+            }
+        }
+
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+        }
+
+        public static void RecycleAppPool()
+        {
+            ApplicationPool ObjAP;
+            ServerManager SM = new ServerManager();
+            ObjAP = SM.ApplicationPools[ConfigurationManager.AppSettings["ReportingApplicationPool"]];
+            // An unset or unknown pool name yields null and nothing happens.
+            if (ObjAP != null)
+            {
+                // A stopped pool cannot be recycled, so it is started instead.
+                if (ObjAP.State == ObjectState.Stopped)
+                {
+                    ObjAP.Start();
+                }
+                else
+                {
+                    ObjAP.Recycle();
+                }
+            }
+        }
+        protected void viewBrowseReport_Unload(object sender, EventArgs e)
+        {
+            CRReport.Dispose();
+            GC.Collect();
+        }
+}
