@@ -15,6 +15,14 @@ using System.Web.SessionState;
 
 public partial class viewBrowseReport : System.Web.UI.Page, IRequiresSessionState
 {
+        protected Label lblMessage;
+        protected CrystalDecisions.Web.CrystalReportViewer CRReport;
+
+        public viewBrowseReport()
+        {
+            Init += viewBrowseReport_Init;
+            Unload += viewBrowseReport_Unload;
+        }
 
         /// <summary>
         /// Returns a physical path only; no existence check is made on the fallback path, so a
@@ -91,6 +99,19 @@ public partial class viewBrowseReport : System.Web.UI.Page, IRequiresSessionStat
                     lblMessage.Visible = true;
                 }
             }
+        }
+
+        private void DisplayReport()
+        {
+            ReportDocument SRC = new ReportDocument();
+            SRC.Load(ReportCall(Request.QueryString["ReportName"], Convert.ToInt32(Request.QueryString["GUID"])));
+            Session["AccountReportDocument"] = SRC;
+            ShowReport(SRC);
+        }
+
+        private void ShowReport(ReportDocument SRC)
+        {
+            CRReport.ReportSource = SRC;
         }
 
         protected void Page_Load(object sender, System.EventArgs e)
