@@ -121,7 +121,7 @@ public partial class viewBrowseReport : System.Web.UI.Page, IRequiresSessionStat
         public static void RecycleAppPool()
         {
             ApplicationPool ObjAP;
-            ServerManager SM = new ServerManager();
+            using ServerManager SM = new ServerManager();
             ObjAP = SM.ApplicationPools[ConfigurationManager.AppSettings["ReportingApplicationPool"]];
             // An unset or unknown pool name yields null and nothing happens.
             if (ObjAP != null)

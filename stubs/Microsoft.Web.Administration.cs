@@ -8,9 +8,14 @@ namespace Microsoft.Web.Administration
         Stopped
     }
 
-    public class ServerManager
+    public class ServerManager : System.IDisposable
     {
         public ApplicationPoolCollection ApplicationPools = new ApplicationPoolCollection();
+
+        // No configuration handles are held here.
+        public void Dispose()
+        {
+        }
     }
 
     public class ApplicationPoolCollection
