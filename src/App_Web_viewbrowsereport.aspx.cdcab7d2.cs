@@ -37,14 +37,14 @@ public partial class viewBrowseReport : System.Web.UI.Page, IRequiresSessionStat
 
             // Prefers the per-client layout under Reports\<intGUID>\; when that file is absent the
             // shared Reports folder is used, whether or not the report exists there.
-            rootPath = Obj.MapPath(Conversion.Int(102) + "\\Reports\\" + Conversion.Int(intGUID) + "\\" + strReportName);
+            rootPath = Obj.MapPath("102\\Reports\\" + intGUID + "\\" + strReportName);
             if (System.IO.File.Exists(rootPath))
             {
-                finalPath = Obj.MapPath(Conversion.Int(102) + "\\Reports\\" + Conversion.Int(intGUID) + "\\" + strReportName);
+                finalPath = rootPath;
             }
             else
             {
-                finalPath = Obj.MapPath(Conversion.Int(102) + "\\Reports\\" + strReportName);
+                finalPath = Obj.MapPath("102\\Reports\\" + strReportName);
             }
             functionReturnValue = finalPath;
             return functionReturnValue;
