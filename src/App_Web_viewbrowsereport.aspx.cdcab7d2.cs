@@ -79,16 +79,16 @@ public partial class viewBrowseReport : System.Web.UI.Page, IRequiresSessionStat
                 Obj.WriteToFile("Report Exception : " + excp.ToString());
                 // Matching is on message text, so a reworded engine message falls through to the
                 // generic branch and shows the raw message.
-                if (excp.Message.ToString().Trim().Contains("Load report"))
+                if (excp.Message.Trim().Contains("Load report"))
                 {
                     lblMessage.Text = "Please wait...";
                     lblMessage.Visible = true;
                     AppPool RecycleObj = new AppPool();
                     // Only this branch restarts the pool; the returned message is discarded and
                     // the user sees just a wait notice.
-                    string sMsg = RecycleObj.Recycle();
+                    RecycleObj.Recycle();
                 }
-                else if (excp.Message.ToString().Trim().Contains("Invalid index. (Exception from HRESULT:"))
+                else if (excp.Message.Trim().Contains("Invalid index. (Exception from HRESULT:"))
                 {
                     lblMessage.Text = "Incorrect/Unsupported Report Format Found.";
                     lblMessage.Visible = true;
