@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
-using Microsoft.VisualBasic;
 using Microsoft.Web.Administration;
 using System.Web.SessionState;
 
@@ -63,7 +62,7 @@ public partial class viewBrowseReport : System.Web.UI.Page, IRequiresSessionStat
                 {
                     DisplayReport();
                 }
-                else if (!Information.IsNothing(Session["AccountReportDocument"]))
+                else if (Session["AccountReportDocument"] != null)
                 {
                     CrystalDecisions.CrystalReports.Engine.ReportDocument SRC = (CrystalDecisions.CrystalReports.Engine.ReportDocument)Session["AccountReportDocument"];
                     ShowReport(SRC);
